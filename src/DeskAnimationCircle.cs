@@ -42,7 +42,7 @@ namespace DeskControlComponents
             }
         }
         /// <summary>
-        /// Rebuilds circlePen with a black-to-white gradient whose direction follows
+        /// Rebuilds circlePen with a gradient from black to PenColor whose direction follows
         /// circleAnimationStartAngle, so the arc's shading turns with it. The gradient rectangle is
         /// one pixel larger than the control in each direction.
         /// </summary>
@@ -51,7 +51,7 @@ namespace DeskControlComponents
             using (var brush = new LinearGradientBrush(
                         new Rectangle(0, 0, this.Width + 1, this.Height + 1),
                         Color.Black,
-                        Color.White,
+                        penColor,
                         circleAnimationStartAngle))
             {
                 circlePen = new Pen(brush, penWidth);
