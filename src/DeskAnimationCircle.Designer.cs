@@ -17,6 +17,7 @@ namespace DeskControlComponents
             if (disposing && (components != null))
             {
                 components.Dispose();
+                AnimationTimer.Dispose();
             }
             base.Dispose(disposing);
         }

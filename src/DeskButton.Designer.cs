@@ -17,6 +17,10 @@ namespace DeskControlComponents
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                CircleAnimationTimer.Dispose();
+            }
             base.Dispose(disposing);
         }
 
