@@ -18,6 +18,7 @@ namespace DeskControlComponents
             {
                 components.Dispose();
                 AnimationTimer.Dispose();
+                circlePen.Dispose();
             }
             base.Dispose(disposing);
         }

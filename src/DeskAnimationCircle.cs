@@ -54,6 +54,7 @@ namespace DeskControlComponents
                         penColor,
                         circleAnimationStartAngle))
             {
+                circlePen?.Dispose();
                 circlePen = new Pen(brush, penWidth);
             }
 

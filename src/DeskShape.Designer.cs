@@ -9,6 +9,7 @@ namespace DeskControlComponents
             if (disposing && (components != null))
             {
                 components.Dispose();
+                pen?.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -29,12 +29,12 @@ namespace DeskControlComponents
             get { return this.shapePenColor; }
             // The pen is rebuilt from both the colour and the width, so the two properties always
             // agree.
-            set { this.shapePenColor = value; this.pen = new Pen(this.ShapePenColor, this.ShapePenWidth); this.Invalidate(); }
+            set { this.shapePenColor = value; this.pen?.Dispose(); this.pen = new Pen(this.ShapePenColor, this.ShapePenWidth); this.Invalidate(); }
         }
         public int ShapePenWidth
         {
             get { return this.shapePenWidth; }
-            set { this.shapePenWidth = value; this.pen = new Pen(this.ShapePenColor, this.ShapePenWidth); this.Invalidate(); }
+            set { this.shapePenWidth = value; this.pen?.Dispose(); this.pen = new Pen(this.ShapePenColor, this.ShapePenWidth); this.Invalidate(); }
         }
         #endregion
         #region Method
