@@ -231,7 +231,7 @@ namespace DeskControlComponents
             int h = this.Height;
 
 
-            SolidBrush circleBrush = new SolidBrush(circleColor);
+            using SolidBrush circleBrush = new SolidBrush(circleColor);
             graphics.FillEllipse(circleBrush, 0, 0, w, h);
             if (image != null && imageVisible)
             {

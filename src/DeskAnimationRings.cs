@@ -85,7 +85,7 @@ namespace DeskControlComponents
             graphics.SmoothingMode = SmoothingMode.AntiAlias;
             int width = base.Width;
             int height = base.Height;
-            Pen centerPen = new Pen(Color.White);
+            using Pen centerPen = new Pen(Color.White);
             Rectangle rectangle = new Rectangle((width / 2) - 1, (height / 2) - 1, 2, 2);
             graphics.DrawEllipse(centerPen, rectangle);
             // Per-pixel change from white toward BackColor. Ring colour is 255 - step * ring
@@ -107,7 +107,8 @@ namespace DeskControlComponents
                     rectangle.Width += step * 2;
                     rectangle.Height += step * 2;
                     int ringWidth = rectangle.Width;
-                    graphics.DrawEllipse(new Pen(Color.FromArgb(255 - ((int)(redStep * ringWidth)), 255 - ((int)(greenStep * ringWidth)), 255 - ((int)(blueStep * ringWidth)))), rectangle);
+                    using Pen ringPen = new Pen(Color.FromArgb(255 - ((int)(redStep * ringWidth)), 255 - ((int)(greenStep * ringWidth)), 255 - ((int)(blueStep * ringWidth))));
+                    graphics.DrawEllipse(ringPen, rectangle);
                     step = width / this.animationRings;
                 }
             }

@@ -535,7 +535,7 @@ namespace DeskControlComponents
             {
                 graphics.FillPie(Brushes.White, 0, 0, w - 1, h - 1, 0, 360);
                 graphics.SmoothingMode = SmoothingMode.AntiAlias;
-                Pen circlePen = new Pen(Color.Black, circleAnimationLineWidth);
+                using Pen circlePen = new Pen(Color.Black, circleAnimationLineWidth);
                 int X, Y;
                 X = Y = this.circleAnimationMargin;
                 Rectangle circle = new Rectangle(X, Y, w - X * 2, h - Y * 2);
@@ -607,7 +607,8 @@ namespace DeskControlComponents
                         {
                             // The rectangle is shrunk by the border width so the pen's right and
                             // bottom edges stay inside the control.
-                            graphics.DrawRectangle(new Pen(borderColor, borderWidth), 0, 0, w - borderWidth, h - borderWidth);
+                            using Pen borderPen = new Pen(borderColor, borderWidth);
+                            graphics.DrawRectangle(borderPen, 0, 0, w - borderWidth, h - borderWidth);
                         }
                         // Separator lines use a lighter shade of the up colour, not BorderColor.
                         // TextMargin lines start at x = TextMargin instead of 0.
@@ -620,6 +621,7 @@ namespace DeskControlComponents
                         {
                             graphics.DrawLine(p1, lineBottom == EnumLine.Full ? 0 : textMargin, base.Height - 1, base.Width - 1, base.Height - 1);
                         }
+                        p1.Dispose();
                         break;
 
 
@@ -648,7 +650,8 @@ namespace DeskControlComponents
                             graphics.FillEllipse(buttonBackground, 0, 0, w - 1, h - 1);
                             if (border)
                             {
-                                graphics.DrawEllipse(new Pen(borderColor, borderWidth), 0, 0, w - 1, h - 1);
+                                using Pen borderPen = new Pen(borderColor, borderWidth);
+                                graphics.DrawEllipse(borderPen, 0, 0, w - 1, h - 1);
                             }
                         }
                         break;
@@ -677,6 +680,12 @@ namespace DeskControlComponents
                         graphics.FillPie(buttonBackground, w - h - 1, 0, h, h - 1, 270, 180);
                         graphics.FillRectangle(buttonBackground, 0, 0, w - (h / 2), h - 1);
                         break;
+                }
+                // Only the Highlight brush is made for this paint; the colour setters keep the
+                // others.
+                if (buttonBackground != brushButtonUp && buttonBackground != brushButtonDown && buttonBackground != hoverBrush)
+                {
+                    buttonBackground.Dispose();
                 }
 
 

@@ -235,6 +235,9 @@ namespace DeskControlComponents
             // The background is filled first. The lines, text and images drawn next go on top of
             // it, so this call must stay first.
             g.FillRectangle(backColorBrush, 0, 0, this.Width, this.Height);
+            // Only the Highlight brush is made for this paint; the colour setters keep the
+            // others.
+            if (backColorBrush != buttonBrush && backColorBrush != hoverBrush) backColorBrush.Dispose();
             g.SmoothingMode = SmoothingMode.AntiAlias;
             // Divider lines use a lighter shade of ButtonColor, not of the hover fill, so they do
             // not change on hover.
