@@ -448,13 +448,13 @@ namespace DeskControlComponents
             // Reduces flicker, since the control repaints on every tick and mouse state change.
             this.DoubleBuffered = true;
             CircleAnimationTimer.Tick += new System.EventHandler(this.CircleAnimationTimer_Tick);
-            this.MouseDown += DescButton_MouseDown; ;
-            this.MouseUp += DescButton_MouseUp;
-            this.MouseEnter += DescButton_MouseEnter;
-            this.MouseLeave += DescButton_MouseLeave;
+            this.MouseDown += DeskButton_MouseDown;
+            this.MouseUp += DeskButton_MouseUp;
+            this.MouseEnter += DeskButton_MouseEnter;
+            this.MouseLeave += DeskButton_MouseLeave;
         }
 
-        private void DescButton_MouseLeave(object sender, EventArgs e)
+        private void DeskButton_MouseLeave(object sender, EventArgs e)
         {
             // Leaving also clears the pressed state, so releasing outside the button does not
             // leave it drawn pressed.
@@ -462,19 +462,19 @@ namespace DeskControlComponents
             IsMouseDown = false;
             base.Invalidate();
         }
-        private void DescButton_MouseEnter(object? sender, EventArgs e)
+        private void DeskButton_MouseEnter(object? sender, EventArgs e)
         {
             IsMouseOver = true;
             base.Invalidate();
         }
 
-        private void DescButton_MouseUp(object sender, MouseEventArgs e)
+        private void DeskButton_MouseUp(object sender, MouseEventArgs e)
         {
             IsMouseDown = false;
             base.Invalidate();
         }
 
-        private void DescButton_MouseDown(object sender, MouseEventArgs e)
+        private void DeskButton_MouseDown(object sender, MouseEventArgs e)
         {
             IsMouseDown = true;
             base.Invalidate();
