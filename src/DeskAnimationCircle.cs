@@ -203,14 +203,14 @@ namespace DeskControlComponents
             base.DoubleBuffered = true;
             // Creates circlePen before the first paint uses it.
             UpdatePen();
-            AnimationTimer.Tick += new EventHandler(this.TimerCircleAnimation_Tick);
+            AnimationTimer.Tick += new EventHandler(this.AnimationTimer_Tick);
         }
         ~DeskAnimationCircle()
         {
             AnimationTimer.Enabled = false;
             AnimationTimer.Dispose();
         }
-        private void TimerCircleAnimation_Tick(object sender, EventArgs e)
+        private void AnimationTimer_Tick(object sender, EventArgs e)
         {
             // The angle only moves in steps of 10 from 0, so it reaches 360 exactly and wraps back
             // to 0.
