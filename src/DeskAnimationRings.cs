@@ -17,7 +17,7 @@ namespace DeskControlComponents
         /// </summary>
         private int animationRings = 5;
 
-        int anim = 0;
+        int firstRingGap = 0;
         public DeskAnimationRings()
         {
             InitializeComponent();
@@ -68,12 +68,12 @@ namespace DeskControlComponents
         }
         private void AnimationTimer_Tick(object sender, EventArgs e)
         {
-            anim += 1;
-            // anim is the gap before the first ring and cycles from 1 to Width / AnimationRings,
-            // e.g. 48 / 5 = 9 gives 1 to 9. This makes the rings appear to move outward.
-            if (anim > (base.Width / this.animationRings))
+            firstRingGap += 1;
+            // The gap before the first ring cycles from 1 to Width / AnimationRings, e.g. 48 / 5 = 9
+            // gives 1 to 9. This makes the rings appear to move outward.
+            if (firstRingGap > (base.Width / this.animationRings))
             {
-                anim = 1;
+                firstRingGap = 1;
             }
             this.Invalidate();
         }
@@ -92,10 +92,10 @@ namespace DeskControlComponents
             // width, and a drawn ring is always narrower than the control, so it stays between
             // white and BackColor. E.g. on black at width 48, a 20-pixel ring gets 255 - 106 =
             // 149.
-            float redStep = ((float)(Color.White.R - base.BackColor.R)) / ((float)width);
-            float greenStep = ((float)(Color.White.G - base.BackColor.G)) / ((float)width);
-            float blueStep = ((float)(Color.White.B - base.BackColor.B)) / ((float)width);
-            int step = anim;
+            float redStep = (float)(Color.White.R - base.BackColor.R) / width;
+            float greenStep = (float)(Color.White.G - base.BackColor.G) / width;
+            float blueStep = (float)(Color.White.B - base.BackColor.B) / width;
+            int step = firstRingGap;
             // Rings stop being drawn once either edge is reached, but the loop only ends when X
             // passes the left edge.
             while (rectangle.X > 0)
