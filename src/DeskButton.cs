@@ -534,7 +534,6 @@ namespace DeskControlComponents
             if (CircleAnimationOn)
             {
                 graphics.FillPie(Brushes.White, 0, 0, w - 1, h - 1, 0, 360);
-                graphics.SmoothingMode = SmoothingMode.AntiAlias;
                 using Pen circlePen = new Pen(Color.Black, circleAnimationLineWidth);
                 int X, Y;
                 X = Y = this.circleAnimationMargin;
@@ -544,14 +543,14 @@ namespace DeskControlComponents
             else
             {
                 Brush buttonBackground = Brushes.White;
-                Brush buttonTextColor = Brushes.Black;
+                Brush buttonTextBrush = Brushes.Black;
 
                 // The pressed colours apply only with ColorButtonDownEffect. Otherwise a press
                 // looks like the up or hover state.
                 if (IsMouseDown && colorButtonDownEffect)
                 {
                     buttonBackground = brushButtonDown;
-                    buttonTextColor = brushButtonDownText;
+                    buttonTextBrush = brushButtonDownText;
                 }
                 else
                 {
@@ -592,7 +591,7 @@ namespace DeskControlComponents
                         }
                     }
                     // Hover changes only the background; the text keeps the up colour.
-                    buttonTextColor = brushButtonUpText;
+                    buttonTextBrush = brushButtonUpText;
                 }
 
                 switch (shape)
@@ -692,7 +691,7 @@ namespace DeskControlComponents
                 // TextOne and TextRight must not be null, because painting reads their Length.
                 if (textType == EnumTextType.OneText)
                 {
-                    //it will paint the text accoprding to the location on the button
+                    //it will paint the text according to the location on the button
                     if (textOne.Length > 0)
                     {
                         var textSize = graphics.MeasureString(textOne, this.Font);
@@ -742,7 +741,7 @@ namespace DeskControlComponents
                         // 40.
                         X += textOneMargin.X;
                         Y += textOneMargin.Y;
-                        graphics.DrawString(textOne, this.Font, buttonTextColor, X, Y);
+                        graphics.DrawString(textOne, this.Font, buttonTextBrush, X, Y);
 
                     }
 
@@ -750,13 +749,13 @@ namespace DeskControlComponents
                 }
 
 
-                else  //Left for the button Titel Right for the ">" 
+                else  //Left for the button title, Right for the ">" 
 
                 {
 
                     if (textOne.Length > 0)
                     {
-                        graphics.DrawString(textOne, this.Font, buttonTextColor, textMargin, TextYCenter(graphics, this.Font, textOne, base.Height));
+                        graphics.DrawString(textOne, this.Font, buttonTextBrush, textMargin, TextYCenter(graphics, this.Font, textOne, base.Height));
                     }
                     // x collects the space kept free on the right: TextMargin, plus the sub-menu
                     // image width and another TextMargin when there is an image.
@@ -782,7 +781,7 @@ namespace DeskControlComponents
                         // The right text ends x pixels from the right edge. E.g. width 200, margin
                         // 16 and a 12-wide image put the image at 172 and x at 44, so 30-wide text
                         // starts at 126 and ends 16 pixels before the image.
-                        graphics.DrawString(textRight, this.Font, buttonTextColor, base.Width - (TextWidth(graphics, this.Font, textRight) + x), TextYCenter(graphics, this.Font, textRight, base.Height));
+                        graphics.DrawString(textRight, this.Font, buttonTextBrush, base.Width - (TextWidth(graphics, this.Font, textRight) + x), TextYCenter(graphics, this.Font, textRight, base.Height));
 
                     }
                 }
